@@ -1,0 +1,9 @@
+/*
+ * Declares SaveUtil, a class with no members.
+ */
+using UnityEngine;
+
+public class SaveUtil
+{
+    
+}
