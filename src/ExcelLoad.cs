@@ -6,7 +6,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System.IO;
-using UnityEngine.Video;
 using Newtonsoft.Json;
 using UnityEngine.UI;
 

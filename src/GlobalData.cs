@@ -3,8 +3,6 @@ using System;
 using System.Text;
 using System.Linq.Expressions;
 using System.Collections.Generic;
-using SimpleJSON;
-using ExcelConfigData;
 using DG.Tweening;
 using Spine.Unity;
 using LitJson;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using SimpleJSON;
 using System;
 
 public class InstrumentInfo : UIBaseChild {

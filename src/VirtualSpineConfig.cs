@@ -3,7 +3,6 @@ using DG.Tweening;
 using Spine;
 using Spine.Unity;
 using UnityEngine;
-using UnityEngine.Bindings;
 using Bone = Spine.Bone;
 using Slot = Spine.Slot;
 
