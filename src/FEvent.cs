@@ -31,6 +31,16 @@ public class FEvent<T0> : FEventRegister<T0>
     }
 }
 /// <summary>
+/// 三个参数的event
+/// </summary>
+public class FEvent<T0, T1, T2> : FEventRegister<T0, T1, T2>
+{
+    public void BroadCastEvent(T0 arg0, T1 arg1, T2 arg2)
+    {
+        _BroadCastEvent(arg0, arg1, arg2);
+    }
+}
+/// <summary>
 /// 无参的事件注册
 /// </summary>
 public abstract class FEventRegister : FEventRegisterBase

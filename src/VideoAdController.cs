@@ -84,7 +84,7 @@ public class VideoAdController : MonoSingleton<VideoAdController>
     }
 
     // 激励视频
-    void LoadRewardAdCSJ(AdInfo adInfo)
+    public void LoadRewardAdCSJ(AdInfo adInfo)
     {
         if (adInfo.rewardVideoAdCSJ != null)
         {

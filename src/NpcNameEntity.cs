@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class NpcNameEntity : AbstractEntity
+{
+    public string name { get; set; }
+}
