@@ -22,7 +22,7 @@ public class OpenScenePanel : UIBase
     readonly string mTextProcess = "mTextProcess";
     readonly string mTextBan = "mTextBan";
     private Slider my_Slider;
-    private string downLoadUrl = "https://downloads.example/MuscleData/";
+    public string downLoadUrl = "https://downloads.example/MuscleData/";
     public static OpenScenePanel Instance { get; set; }
     List<string> excelFile;
     int version = 0;
