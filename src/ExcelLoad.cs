@@ -54,8 +54,8 @@ public class ExcelLoad : MonoBehaviour
     {
         for (int i = 0; i < excelFile.Count; i++)
         {
-            string StreamingPath = Application.streamingAssetsPath + "/" + excelFile[i];
-            string persistentPath = Application.persistentDataPath + "/" + excelFile[i];
+            string StreamingPath = Application.streamingAssetsPath + "/" + excelFile[i].Trim();
+            string persistentPath = Application.persistentDataPath + "/" + excelFile[i].Trim();
             if (File.Exists(StreamingPath))                                                //如果该来自StreamingAssets文件夹的txt存在,就将它复制到persistentDataPath的路径下
             {
                 // Overwrite is true, so a copy left from an earlier run is replaced by the bundled
