@@ -156,7 +156,7 @@ public class StatePanel : UIBase
         if (GlobalData.N_AddMuscleCount.showNumber > 0)
         {
             timer += Time.deltaTime;
-            _Get<Image>(mImgFill).fillAmount = timer * (1 / GlobalData.addTimeNowValue);
+            _Get<Image>(mImgFill).fillAmount = timer * (1f / GlobalData.addTimeNowValue);
 
             if (timer >= GlobalData.addTimeNowValue)
             {
