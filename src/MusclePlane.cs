@@ -101,6 +101,7 @@ public class MusclePlane : UIBase
                 data.ResetData();
             }
             NumberInfo backValue = GameTool.GetNumberInfoByNumber(MuscleManager.Instance.startMuscleValue * ((1- Mathf.Pow(1.75f,GlobalData.I_MuscleLevel))/(-1.3333334f)));
+            GlobalData.N_MuscleCount += backValue;
             TipPanel.Instance.ShowUITip("身体已重置,返还了" + backValue.showInfo
                 + "肌肉值", TipType.MessageTip);
         }, null);
