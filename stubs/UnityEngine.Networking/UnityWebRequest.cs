@@ -1,5 +1,6 @@
 // Stand-in for Unity (UnityEngine.Networking): UnityWebRequest.Get reads file:// and http(s):// URLs
-// for real on a worker thread; a request is never done before the frame after it was sent.
+// for real on a worker thread. A request is done from the frame after it was sent: asking then waits
+// for the answer, so the time a download takes does not depend on how fast frames run.
 using System;
 using System.IO;
 using System.Net.Http;
@@ -34,7 +35,7 @@ namespace UnityEngine.Networking
         {
             get
             {
-                if (task == null || !task.IsCompleted || Engine.frame <= sentFrame) return false;
+                if (task == null || Engine.frame <= sentFrame) return false;
                 var (data, httpError, networkError) = task.Result;
                 downloadHandler.data = data;
                 isHttpError = httpError != null;

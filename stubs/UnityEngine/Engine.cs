@@ -145,10 +145,16 @@ namespace UnityEngine
             return result;
         }
 
+        /// <summary>The object and everything under it, depth first in hierarchy order.</summary>
         internal static List<GameObject> Subtree(GameObject root)
         {
-            var list = new List<GameObject> { root };
-            for (int i = 0; i < list.Count; i++) list.AddRange(list[i].transform.children.Select(c => c.gameObject));
+            var list = new List<GameObject>();
+            void Walk(GameObject go)
+            {
+                list.Add(go);
+                foreach (Transform child in go.transform.children) Walk(child.gameObject);
+            }
+            Walk(root);
             return list;
         }
 

@@ -117,9 +117,11 @@ namespace UnityEngine
         public static int Abs(int i) => Math.Abs(i);
     }
 
+    /// <summary>With the environment variable RANDOM_SEED set, every run draws the same numbers.</summary>
     public static class Random
     {
-        static readonly System.Random generator = new System.Random();
+        static readonly System.Random generator = int.TryParse(Environment.GetEnvironmentVariable("RANDOM_SEED"), out int seed)
+            ? new System.Random(seed) : new System.Random();
 
         /// <summary>Between min and max, max excluded.</summary>
         public static int Range(int min, int max) => max <= min ? min : generator.Next(min, max);
