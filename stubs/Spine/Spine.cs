@@ -69,14 +69,10 @@ namespace Spine
 
         public void SetSkin(string skinName) => Skin = skinName;
 
-        /// <summary>Slots whose names begin with one of the given names go back to their setup attachment and colour.</summary>
-        public void SetSlotsToSetupPose(bool resetColor, string[] slotNames)
+        /// <summary>With attachments true, slots whose names begin with one of the given names go back to their setup attachment.</summary>
+        public void SetSlotsToSetupPose(bool attachments, string[] slotNames)
         {
-            foreach (Slot slot in slots.Where(s => slotNames.Any(s.Name.StartsWith)))
-            {
-                slot.Attachment = slot.setupAttachment;
-                if (resetColor) slot.SetColor(Color.white);
-            }
+            foreach (Slot slot in slots.Where(s => attachments && slotNames.Any(s.Name.StartsWith))) slot.Attachment = slot.setupAttachment;
         }
     }
 
