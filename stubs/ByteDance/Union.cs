@@ -13,13 +13,11 @@ namespace ByteDance.Union
 
     public sealed class AdSlot
     {
-        public string CodeId { get; private set; }
-
         public sealed class Builder
         {
             readonly AdSlot slot = new AdSlot();
 
-            public Builder SetCodeId(string codeId) { slot.CodeId = codeId; return this; }
+            public Builder SetCodeId(string codeId) => this;
             public Builder SetSupportDeepLink(bool support) => this;
             public Builder SetImageAcceptedSize(int width, int height) => this;
             public Builder SetUserID(string userId) => this;

@@ -92,20 +92,13 @@ namespace Spine
         public AtlasRegion FindRegion(string name) => regions.FirstOrDefault(r => r.name == name);
     }
 
-    public class TrackEntry
-    {
-        public string Animation { get; internal set; }
-        public bool Loop { get; internal set; }
-    }
-
     public class AnimationState
     {
+        internal string animation;
+
         public float TimeScale { get; set; } = 1;
 
-        public TrackEntry Current { get; private set; }
-
-        public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop) =>
-            Current = new TrackEntry { Animation = animationName, Loop = loop };
+        public void SetAnimation(int trackIndex, string animationName, bool loop) => animation = animationName;
     }
 }
 

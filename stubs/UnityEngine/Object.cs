@@ -153,7 +153,7 @@ namespace UnityEngine
             }
         }
 
-        public bool isActiveAndEnabled => m_Enabled && owner.activeInHierarchy;
+        internal bool isActiveAndEnabled => m_Enabled && owner.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
