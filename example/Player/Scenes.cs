@@ -183,7 +183,7 @@ static class Scenes
         setting.show_Sprite = Art("on");
         setting.hide_Sprite = Art("off");
         Tutorial(canvas);
-        Debug(canvas, role);
+        DebugObjects(canvas, role);
 
         var managers = new GameObject("Managers");
         managers.AddComponent<MuscleManager>();
@@ -361,7 +361,7 @@ static class Scenes
         }).ToArray();
     }
 
-    static void Debug(Transform canvas, RolePanel role)
+    static void DebugObjects(Transform canvas, RolePanel role)
     {
         JustTest test = Add<JustTest>(canvas, "JustTest", "ClickAuto=打开自动点击", "BtnAddMoney=加钱", "BtnAddMuscle=加肌肉", "BtnAuto=自动点击",
             "BtnPose=摆造型", "BtnBig=大动作", "BtnNormal=小动作");
