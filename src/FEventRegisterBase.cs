@@ -1,7 +1,9 @@
 /*
  * Keeps the handlers of one event as a single multicast delegate. The typed register classes in
  * FEvent.cs add and remove through it; _Subscribe adds a handler and returns an IRelease whose
- * Release removes that handler again (once).
+ * Release removes that handler again (once). Reading _delegate, as raising an event does, first
+ * drops each handler whose target is a destroyed Unity object (one destroyed with its scene), since
+ * it can no longer be called.
  */
 using System;
 
@@ -12,7 +14,26 @@ public interface IRelease
 
 public abstract class FEventRegisterBase
 {
-    protected Delegate _delegate;
+    private Delegate handlers;
+
+    protected Delegate _delegate
+    {
+        get
+        {
+            if (handlers != null)
+            {
+                foreach (Delegate handler in handlers.GetInvocationList())
+                {
+                    if (handler.Target is UnityEngine.Object target && target == null)
+                    {
+                        handlers = Delegate.Remove(handlers, handler);
+                    }
+                }
+            }
+            return handlers;
+        }
+        set { handlers = value; }
+    }
 
     protected void _AddEventHandler(Delegate cb)
     {

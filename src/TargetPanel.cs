@@ -111,9 +111,9 @@ public class TargetPanel : UIBase
         var m_List = AbstractDBModel<SizeRewardDBModel, SizeRewardEntity>.Instance.GetList();
         for (int i = 0; i < m_List.Count; i++)
         {
-            // Dictionary.Add throws if two entries share a TargetName or if this runs twice. The
-            // entry must exist before InitInfo below looks it up.
-            GlobalData.sizeCM_Dic.Add(m_List[i].TargetName, new BodySizeCmShowData(m_List[i].TargetName, m_List[i].StartSize, m_List[i].MaxSize));
+            // The entry is set anew each time the scene loads. It must exist before InitInfo below
+            // looks it up.
+            GlobalData.sizeCM_Dic[m_List[i].TargetName] = new BodySizeCmShowData(m_List[i].TargetName, m_List[i].StartSize, m_List[i].MaxSize);
             var item = GameObject.Instantiate(_Get<GameObject>(mGOItem), _Get<GameObject>(mGOParent).transform);
             item.SetActive(true);
             item.name = m_List[i].TargetName;

@@ -1,8 +1,9 @@
 /*
  * Keeps the game clock. When it starts it sets TimeTool.nowTime from the device clock and raises
  * getTime; from then on, every second it moves nowTime on by one second and runs the actions given
- * to AddActionToSecondUpdate. Every action given under one key runs, in the order given, and one
- * that throws is logged without stopping the others.
+ * to AddActionToSecondUpdate. Every action given under one key runs, in the order given. An action
+ * whose object is destroyed (with its scene) is dropped instead of run, and a key left with no
+ * action is removed.
  */
 using System;
 using System.Collections.Generic;
@@ -37,18 +38,22 @@ public class TimerCenter : MonoSingleton<TimerCenter>
         }
         timer -= 1;
         TimeTool.nowTime = TimeTool.nowTime.AddSeconds(1);
-        foreach (Action actions in new List<Action>(secondActions.Values))
+        foreach (string key in new List<string>(secondActions.Keys))
         {
-            foreach (Action action in actions.GetInvocationList())
+            foreach (Action action in secondActions[key].GetInvocationList())
             {
-                try
+                if (action.Target is UnityEngine.Object target && target == null)
+                {
+                    secondActions[key] -= action;
+                }
+                else
                 {
                     action();
                 }
-                catch (Exception e)
-                {
-                    Debug.LogException(e);
-                }
+            }
+            if (secondActions[key] == null)
+            {
+                secondActions.Remove(key);
             }
         }
     }

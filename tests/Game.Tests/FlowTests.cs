@@ -40,12 +40,15 @@ public class FlowTests
     public void TheMainMenuOpensThePanelsTheAdExampleAndClearsTheSavedGame()
     {
         var run = PlayerRun.Game("wait 2\nclick mBtnSport\nshow SportManPanel/mTextTitleTip\nclick mBtnPlayAD\nshow\nclick BtnLoadAd\nwait 0.1\nclick BtnShowAd\n" +
-            "click BtnBack\nwait 1\nshow StatePanel/Top/mTextMoney\nclick BtnAddMoney\nclick mBtnDeleteAll\nshow\n", "\"i_MoneyCount\":500");
+            "click BtnBack\nwait 1\nshow StatePanel/Top/mTextMoney\nshow StatePanel/Top/mTextMuscleValue\nclick mBtnBody\nshow StatePanel/Top/mTextMuscleValue\n" +
+            "click BtnAddMoney\nclick mBtnDeleteAll\nshow\n", "\"i_MoneyCount\":500");
         Assert.Equal("当前最大升级次数:0", run.Text("show SportManPanel/mTextTitleTip", "mTextTitleTip"));
         Assert.Equal(new[] { "Canvas/Example/Title: 穿山甲激励视频示例", "Canvas/Example/BtnLoadAd: 加载广告", "Canvas/Example/BtnShowAd: 播放广告",
             "Canvas/LoadScene/BtnBack: 返回游戏" }, run.After("show"));
         Assert.Contains("展示广告 id:YOUR_REWARD_VIDEO_ID", run.Err);
         Assert.Equal("500", run.Text("show StatePanel/Top/mTextMoney", "mTextMoney"));
+        Assert.Equal(int.Parse(run.Text("show StatePanel/Top/mTextMuscleValue", "mTextMuscleValue")) + 1,
+            int.Parse(run.Text("show StatePanel/Top/mTextMuscleValue", "mTextMuscleValue", 2)));
         Assert.DoesNotContain("> show", run.Out.Substring(run.Out.IndexOf("> click mBtnDeleteAll")));
         Assert.Null(run.Prefs["i_MoneyCount"]);
         Assert.Null(run.Prefs["IS_SHOW_TUTORIAL"]);
