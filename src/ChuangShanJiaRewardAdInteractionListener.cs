@@ -1,7 +1,7 @@
 /*
  * Receives playback events for one loaded reward video and logs them with the AdInfo's adID. On
- * reward verification it runs and then clears VideoAdController's onRewardVideoComplete, starts
- * loading the next ad, and shows a tip if the reward was not verified.
+ * reward verification it runs VideoAdController's onRewardVideoComplete if the reward was verified,
+ * then clears it, starts loading the next ad, and shows a tip if the reward was not verified.
  */
 using UnityEngine;
 using ByteDance.Union;
@@ -65,9 +65,12 @@ public sealed class ChuangShanJiaRewardAdInteractionListener : IRewardAdInteract
     {
         Debug.LogError("穿山甲激励视频结果 verify:" + rewardVerify + " amount:" + rewardAmount +
                 " name:" + rewardName);
-        // The callback runs whether or not rewardVerify is true; clearing it afterwards stops a
-        // later verification from granting the reward twice.
-        MonoSingleton<VideoAdController>.Instance.onRewardVideoComplete?.Invoke();
+        // The callback runs only for a verified reward; clearing it afterwards stops a later
+        // verification from granting the reward twice.
+        if (rewardVerify)
+        {
+            MonoSingleton<VideoAdController>.Instance.onRewardVideoComplete?.Invoke();
+        }
         MonoSingleton<VideoAdController>.Instance.onRewardVideoComplete = null;
         // Loading again right away readies an ad for the next request.
         MonoSingleton<VideoAdController>.Instance.LoadRewardAds();

@@ -338,9 +338,9 @@ public class ClothesManager : MonoBehaviour
     /// <param name="data"></param>
     public bool UnLockClothes(ClothesData data, bool byMoneyUnLock = true)
     {
-        // A paid unlock needs enough cash (>=) and an outfit that is still locked. With
-        // byMoneyUnLock false, both checks are skipped and no cash is taken.
-        if ((GlobalData.I_MoneyCount >= data.costMoney && !data.IsUnLock) || !byMoneyUnLock)
+        // An unlock needs an outfit that is still locked, and a paid one enough cash (>=). With
+        // byMoneyUnLock false, the cash check is skipped and no cash is taken.
+        if (!data.IsUnLock && (!byMoneyUnLock || GlobalData.I_MoneyCount >= data.costMoney))
         {
             data.IsUnLock = true;
             if (byMoneyUnLock)

@@ -147,11 +147,9 @@ public class EmailPanel : UIBase
     {
         TodayUpTime++;
         System.Action callBack = null;
-        // On the third open of the day, the success panel receives PackOpen itself as its
-        // callback, and StatePanel.HideEmail is called.
+        // On the third open of the day StatePanel.HideEmail is called.
         if (TodayUpTime == 3)
         {
-            callBack = PackOpen;
             StatePanel.Instance.HideEmail();
         }
 

@@ -64,8 +64,7 @@ public class LevelUpDayTimes : MonoBehaviour
         //直接在时间线上减去时间进行给予
         System.TimeSpan ts = new System.TimeSpan(0, 0, _residueTime--);
 
-        // mm is only the minutes part, so the 90-minute step (5400 seconds) first shows 30:00.
-        string leftTime = ts.ToString(@"mm\:ss");
+        string leftTime = ((int)ts.TotalMinutes).ToString("00") + ts.ToString(@"\:ss");
         tx_timeRemain.text = leftTime + "后增加"+ levelUpDayStructs[nowRewardIndex].givePoint+ "次升级次数";
         //从该对象的开始时间算剩余时间
         if (_residueTime <= 0)

@@ -68,6 +68,11 @@ public class RolePanel : UIBase
         }
     }
 
+    private void Start()
+    {
+        InitUI();
+    }
+
     private void InitUI()
     {
         // Fill is clicks divided by the target, e.g. 3 clicks of 10 gives 0.3.

@@ -37,8 +37,8 @@ public class TargetTaskUI : UIBaseChild
     int Level { get { return PlayerPrefs.GetInt( data.Name+"_"+"CM_Level",1); }
         set {
             // The check uses the level before the write. With start 20, step 5 and max 30, the
-            // tier goes from 1 to 2 to 3 and then stays at 3, whose lower bound is 30.
-            if (OrginCMSize >= data.MaxSize)
+            // tier goes from 1 to 2 and then stays at 2, whose target is 30.
+            if (NextCMSize >= data.MaxSize)
             {
                 return;
             }

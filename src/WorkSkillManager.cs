@@ -68,7 +68,7 @@ public class WorkSkillManager : MonoBehaviour {
             {
                 if (GlobalData.I_MuscleLevel >= data.equipneedlv && data.Level >= 1)
                 {
-                    GlobalData.N_AddMuscleCount += data.equipintadd * buffValue;
+                    GlobalData.N_AddMuscleCount += data.equipintadd * (buffValue - 1);
                 }
                 data.BuffValue *= buffValue;
             }

@@ -107,7 +107,7 @@ public class BodyTests
         Assert.Null(run.Text("show WorkSkillPanel", "弯举技巧/_mTextName"));
         Assert.Equal("呼吸法", run.Text("show WorkSkillPanel", "呼吸法/_mTextName"));
         Assert.Equal("20", run.Text("show StatePanel/Top", "mTextMuscleValue"));
-        Assert.Equal("3", run.Text("show StatePanel/Top", "mTextAddMuscleValue"));
+        Assert.Equal("2", run.Text("show StatePanel/Top", "mTextAddMuscleValue"));
         Assert.Equal(2f, (float)run.Prefs["Instrument_1_BuffValue"]);
     }
 

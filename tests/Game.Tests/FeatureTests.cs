@@ -57,7 +57,7 @@ public class FeatureTests
         var run = PlayerRun.Game("wait 2\nclick mBtnShop\nclick mGOItem(Clone)#2/_mBtnItem\nshow SuccessfulPanel\nclick SuccessfulPanel/mBtnConfirm\n" +
             "click mGOItem(Clone)#2/_mBtnItem\nshow ShopPanel/mGOItem(Clone)#2\nclick mGOItem(Clone)#1/_mBtnItem\nshow TipPanel\n" +
             "click mGOItem(Clone)#1/_mBtnVideo\nclick mGOItem(Clone)#1/_mBtnVideo\nclick mGOItem(Clone)#1/_mBtnVideo\nshow ShopPanel/mGOItem(Clone)#1\n" +
-            ads + "show SuccessfulPanel\nshow ShopPanel/mGOContent/mText\nquit\n", "\"i_MoneyCount\":1000");
+            ads + "show SuccessfulPanel\nshow ShopPanel/mGOContent/mText\nquit\n", "\"i_MoneyCount\":1000,\"T恤_IsUnLock\":1,\"Instrument_1_BuffValue\":1.2");
         Assert.Equal("土豪套装", run.Text("show SuccessfulPanel", "mTextTip"));
         Assert.Equal("已穿戴", run.Text("show ShopPanel/mGOItem(Clone)#2", "_mTextLabel"));
         Assert.Equal("未满足条件", run.Text("show TipPanel", "mTextTip"));
@@ -67,13 +67,15 @@ public class FeatureTests
         Assert.Equal("观看广告0/10", run.Text("show ShopPanel/mGOContent/mText", "mTextSeeAD"));
         Assert.Equal("dress_body02", (string)run.Prefs["shenti_yifu"]);
         Assert.Equal(1, (int)run.Prefs["墨镜_IsUnLock"]);
+        Assert.Equal(1.2f, (float)run.Prefs["Instrument_1_BuffValue"], 3);
+        Assert.Contains("解锁失败了??", run.Err);
     }
 
     [Fact]
     public void FanMailOpensThreeRewardsADayByAd()
     {
         var run = PlayerRun.Game("wait 2\nclick mBtnEmail\nclick EmailPanel/mBtnOpen\nshow SuccessfulPanel\nclick SuccessfulPanel/mBtnConfirm\nshow EmailPanel/mGOParent\n" +
-            "click EmailPanel/mBtnOpen\nclick SuccessfulPanel/mBtnConfirm\nclick EmailPanel/mBtnOpen\nclick SuccessfulPanel/mBtnConfirm\nclick SuccessfulPanel/mBtnConfirm\n" +
+            "click EmailPanel/mBtnOpen\nclick SuccessfulPanel/mBtnConfirm\nclick EmailPanel/mBtnOpen\nclick SuccessfulPanel/mBtnConfirm\nshow SuccessfulPanel\n" +
             "click EmailPanel/mBtnOpen\nshow TipPanel\nquit\n");
         string name = run.Text("show SuccessfulPanel", "mTextName");
         var card = run.After("show EmailPanel/mGOParent");
@@ -82,8 +84,9 @@ public class FeatureTests
         Assert.Contains(card, l => l.StartsWith(slot + "/_mTextUpTimes") && l.EndsWith(": 1"));
         Assert.Equal(11, card.Count(l => l.EndsWith(": ???")));
         Assert.Equal("今日已达上限，明日再来吧", run.Text("show TipPanel", "mTextTip"));
-        Assert.Equal(4, (int)run.Prefs["Mail_ToDayUpTimes"]);
-        Assert.Contains("展示广告 id:", run.Err);
+        Assert.Empty(run.After("show SuccessfulPanel", 2));
+        Assert.Equal(3, (int)run.Prefs["Mail_ToDayUpTimes"]);
+        Assert.Equal(3, run.Err.Split("展示广告 id:").Length - 1);
     }
 
     [Fact]

@@ -154,14 +154,53 @@ public class RuleTests
     [Fact]
     public void SizeGoalTiersAdvanceWithEachClaimAndStopAtTheLastOne()
     {
-        var run = PlayerRun.Game("wait 2\nclick mBtnTarget\nshow TargetPanel/UP_RIGHT_HAND\nclick UP_RIGHT_HAND/_mBtnClick\nshow TargetPanel/UP_RIGHT_HAND\nshow TargetPanel/UP_LEFT_HAND\nquit\n",
-            "\"右臂围度_CM_Level\":5,\"UP_RIGHT_HAND_CurrentBodySize_CM\":5.0,\"左臂围度_CM_Level\":6,\"左臂围度_CM_IsGetReward6\":1,\"UP_LEFT_HAND_CurrentBodySize_CM\":5.0");
-        Assert.Equal("当前45cm  目标45cm", run.Text("show TargetPanel/UP_RIGHT_HAND", "_mTextInfo2"));
-        Assert.Equal("当前45cm  目标48cm", run.Text("show TargetPanel/UP_RIGHT_HAND", "_mTextInfo2", 2));
-        Assert.Equal("已完成", run.Text("show TargetPanel/UP_LEFT_HAND", "_mTextFinish"));
-        Assert.Equal(6, (int)run.Prefs["右臂围度_CM_Level"]);
-        Assert.Equal(6, (int)run.Prefs["左臂围度_CM_Level"]);
-        Assert.Equal(50, (int)run.Prefs["i_MoneyCount"]);
+        var run = PlayerRun.Game("wait 2\nclick mBtnTarget\nshow TargetPanel/UP_RIGHT_HAND\nclick UP_RIGHT_HAND/_mBtnClick\nshow TargetPanel/UP_RIGHT_HAND\n" +
+            "click UP_RIGHT_HAND/_mBtnClick\nshow TargetPanel/UP_RIGHT_HAND\nquit\n",
+            "\"右臂围度_CM_Level\":4,\"UP_RIGHT_HAND_CurrentBodySize_CM\":5.0");
+        Assert.Equal("当前45cm  目标42cm", run.Text("show TargetPanel/UP_RIGHT_HAND", "_mTextInfo2"));
+        Assert.Equal("当前45cm  目标45cm", run.Text("show TargetPanel/UP_RIGHT_HAND", "_mTextInfo2", 2));
+        Assert.Null(run.Text("show TargetPanel/UP_RIGHT_HAND", "_mTextFinish", 2));
+        Assert.Equal("已完成", run.Text("show TargetPanel/UP_RIGHT_HAND", "_mTextFinish", 3));
+        Assert.Null(run.Text("show TargetPanel/UP_RIGHT_HAND", "_mBtnGoTo.OnClickGoTo", 3));
+        Assert.Equal(5, (int)run.Prefs["右臂围度_CM_Level"]);
+        Assert.Equal(100, (int)run.Prefs["i_MoneyCount"]);
+    }
+
+    [Fact]
+    public void TheTapGaugeShowsTheSavedTapsWhenTheGameStarts()
+    {
+        using (var scene = new InProcess())
+        {
+            GlobalData.I_CurrentClickMuscleStateValue = 75;
+            var go = new GameObject("RolePanel");
+            go.SetActive(false);
+            new GameObject("mGOShowPoint").transform.SetParent(go.transform);
+            var fill = new GameObject("mImgFill").AddComponent<Image>();
+            fill.transform.SetParent(go.transform);
+            go.AddComponent<RolePanel>().playerRole = new GameObject("PlayerRole");
+            go.SetActive(true);
+            scene.Run(0.02f);
+            Assert.Equal(0.5f, fill.fillAmount);
+        }
+    }
+
+    [Fact]
+    public void AnUnverifiedAdRewardPaysNothingAndTellsThePlayer()
+    {
+        using (new InProcess())
+        {
+            var tips = new GameObject("TipPanel");
+            tips.SetActive(false);
+            var tip = new GameObject("mTextTip").AddComponent<Text>();
+            tip.transform.SetParent(tips.transform);
+            tips.AddComponent<TipPanel>();
+            tips.SetActive(true);
+            int paid = 0;
+            MonoSingleton<VideoAdController>.Instance.onRewardVideoComplete = () => paid++;
+            new ChuangShanJiaRewardAdInteractionListener(MonoSingleton<VideoAdController>.Instance, new AdInfo()).OnRewardVerify(false, 0, "reward");
+            Assert.Equal(0, paid);
+            Assert.Equal("未达到广告奖励目的", tip.text);
+        }
     }
 
     [Fact]
