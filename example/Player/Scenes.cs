@@ -263,6 +263,7 @@ static class Scenes
         GameObject muscle = Object.Instantiate(Resources.Load<GameObject>("UI/MusclePanel"), Go(panel, "mGOContent").transform);
         muscle.name = "MusclePanel";
         panel.currentPanel = muscle.GetComponent<UIBase>();
+        panel.currentPanel.isThisUIShow = true;
         Text remain = Node(canvas, "LevelUpDayTimes/TimeRemain").AddComponent<Text>();
         Go(canvas, "LevelUpDayTimes").AddComponent<LevelUpDayTimes>().tx_timeRemain = remain;
     }
@@ -299,7 +300,7 @@ static class Scenes
         ShopPanel panel = Popup<ShopPanel>(canvas, "ShopPanel", "mTextMoney", "mTextTitle", "mTextRewardMoney", "mTextSeeAD", "mBtnSeeAD:OnClickSeeAD=看广告",
             "mGOParent", "mGOItem", "mBtnClose:HideUI=关闭");
         Row<ShopItemUI>(Go(panel, "mGOContent/mGOItem"), "_mImgSprite", "_mTextName", "_mTextDes", "_mTextInfo", "_mGOBar/_mImgBar", "_mGOBar/_mTextProcess",
-            "_mBtnItem.OnClickThisItem/_mTextLabel", "_mBtnVideo.OnClickVideo=看广告");
+            "_mBtnItem.OnClickThisItem/_mTextLabel", "!_mBtnVideo.OnClickVideo=看广告");
     }
 
     static void SportMan(Transform canvas)
@@ -399,7 +400,7 @@ static class Scenes
     {
         InstrumentPlane panel = Add<InstrumentPlane>(null, "InstrumentPanel", "mGOContent", "mGOItem");
         InstrumentInfo row = Row<InstrumentInfo>(Go(panel, "mGOItem"), "_mImgLogo", "_mTextName", "_mTextLevel", "_mTextDes", "_mTextAddValue", "_mTextBuffValue",
-            "_mTextCostLessValue", "_mBtnLevelUp.OnClickLevelUp/_mTextSpend", "_mBtnLock.OnClickLevelUp/_mTextUp", "_mBtnLevelUpValue.OnClickLevelValue/_mTextLevelValueInfo",
+            "_mTextCostLessValue", "_mBtnLevelUp.OnClickLevelUp/_mTextSpend", "_mBtnLock/_mTextUp", "_mBtnLevelUpValue.OnClickLevelValue/_mTextLevelValueInfo",
             "_mBtnLevelUpValue.OnClickLevelValue/_mGOVideo=▶");
         Anim(row, "_mTextLevel");
         return panel.gameObject;
@@ -429,7 +430,7 @@ static class Scenes
         var group = Go(panel, "Tabs").AddComponent<ToggleGroup>();
         foreach (Toggle tab in Go(panel, "Tabs").GetComponentsInChildren<Toggle>()) tab.group = group;
         Get<Toggle>(panel, "Tabs/mToggleClothes:OnClickClothes").isOn = true;
-        Row<ClothesInfo>(Go(panel, "mGOItem"), "_mImgLogo", "_mTextName", "_mTextAddValue", "_mBtnLock.OnClickLock/_mTextUp", "_mBtnEquip.OnClickEquipClothes/_mTextEquipState");
+        Row<ClothesInfo>(Go(panel, "mGOItem"), "_mImgLogo", "_mTextName", "_mTextAddValue", "_mBtnLock.OnClickLock/_mTextUp", "!_mBtnEquip.OnClickEquipClothes/_mTextEquipState");
         return panel.gameObject;
     }
 }

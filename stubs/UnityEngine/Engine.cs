@@ -114,8 +114,10 @@ namespace UnityEngine
         {
             if (quitting) return;
             quitting = true;
-            foreach (MonoBehaviour mb in Behaviours())
-                if (mb.gameObject.activeInHierarchy) Send(mb, "OnApplicationQuit");
+            // A phone pauses a game before it is closed: focus lost, paused, then quit.
+            foreach ((string message, bool arg) in new[] { ("OnApplicationFocus", false), ("OnApplicationPause", true), ("OnApplicationQuit", false) })
+                foreach (MonoBehaviour mb in Behaviours())
+                    if (mb.gameObject.activeInHierarchy) Send(mb, message, arg);
             PlayerPrefs.Save();
         }
 

@@ -57,11 +57,12 @@ public class BodyTests
     {
         var run = PlayerRun.Game("wait 2\nclick MusclePanel/右臂\nclick MusclePanel/左臂\nclick MusclePanel/mBtnCilck\nshow TipPanel\n" +
             "click MusclePanel/胸肌\nclick MusclePanel/右腿\nshow TipPanel\nshow MusclePanel/Parts\nclick MusclePanel/mBtnCilck\nclick MusclePanel/mBtnCilck\n" +
-            "click MusclePanel/mBtnCilck\nshow TipPanel\nshow MusclePanel/mTextLevel\nquit\n");
+            "show MusclePanel/mGOLock\nclick MusclePanel/mBtnCilck\nshow MusclePanel/mTextLevel\nquit\n");
         Assert.Equal("至少选择三个部位", run.Text("show TipPanel", "mTextTip"));
         Assert.Equal("最多同时只能锻炼3个部位", run.Text("show TipPanel", "mTextTip", 2));
         Assert.Null(run.Text("show MusclePanel/Parts", "右腿/_mGOShowPart"));
-        Assert.Equal("未达到条件", run.Text("show TipPanel", "mTextTip", 3));
+        Assert.Equal("消耗61肌肉值", run.Text("show MusclePanel/mGOLock", "mTextSpend2"));
+        Assert.Equal(new[] { "click: nothing to click at MusclePanel/mBtnCilck" }, run.After("click MusclePanel/mBtnCilck", 4));
         Assert.Equal("肌肉等级Lv.2", run.Text("show MusclePanel/mTextLevel", "mTextLevel"));
     }
 
@@ -85,16 +86,17 @@ public class BodyTests
     [Fact]
     public void InstrumentsLevelUpForMuscleAndThroughTheVideoButton()
     {
-        var run = PlayerRun.Game("wait 2\nclick mToggleInstrument\nclick 哑铃/_mBtnLevelUp.\nshow InstrumentPanel/哑铃\nclick 杠铃/_mBtnLock\nshow TipPanel\n" +
-            "click 跑步机/_mBtnLevelUpValue\nshow InstrumentPanel/跑步机\nshow StatePanel/Top\nquit\n", "\"i_MuscleLevel\":2,\"跑步机2VideoLevelUpIndex\":5");
+        var run = PlayerRun.Game("wait 2\nclick mToggleInstrument\nclick 哑铃/_mBtnLevelUp.\nshow InstrumentPanel/哑铃\nclick 杠铃/_mBtnLock\nshow StatePanel/Top\n" +
+            "click 跑步机/_mBtnLevelUpValue\nshow InstrumentPanel/跑步机\nshow StatePanel/Top\nquit\n", "\"i_MuscleLevel\":2,\"s_MuscleCount\":\"5a\",\"跑步机2VideoLevelUpIndex\":5");
         Assert.Equal("Lv.1", run.Text("show InstrumentPanel/哑铃", "_mTextLevel"));
         Assert.Equal("消耗34肌肉值", run.Text("show InstrumentPanel/哑铃", "_mTextSpend"));
-        Assert.Equal("未达到条件", run.Text("show TipPanel", "mTextTip"));
+        Assert.Equal("5.07a", run.Text("show StatePanel/Top", "mTextMuscleValue"));
         Assert.Equal("Lv.5", run.Text("show InstrumentPanel/跑步机", "_mTextLevel"));
         Assert.Equal("增加25肌肉值", run.Text("show InstrumentPanel/跑步机", "_mTextAddValue"));
-        Assert.Equal("26", run.Text("show StatePanel/Top", "mTextAddMuscleValue"));
+        Assert.Equal("26", run.Text("show StatePanel/Top", "mTextAddMuscleValue", 2));
         Assert.Equal(1, (int)run.Prefs["哑铃1DropItemState"]);
         Assert.Equal(0, (int)run.Prefs["跑步机2VideoLevelUpIndex"]);
+        Assert.Equal(0, (int)run.Prefs["杠铃_Level"]);
     }
 
     [Fact]
@@ -120,7 +122,7 @@ public class BodyTests
         Assert.Equal("已装备", run.Text("show PlacePanel/社区健身房", "_mTextChange"));
         Assert.Equal("☞", run.Text("show PlacePanel/mGOHand", "mGOHand"));
         Assert.Equal("900", run.Text("show StatePanel/Top", "mTextMoney"));
-        Assert.Equal("x0.5", run.Text("show StatePanel/Top", "mTextAllUpMuscleValue"));
+        Assert.Equal("x1.5", run.Text("show StatePanel/Top", "mTextAllUpMuscleValue"));
         Assert.Equal(1, (int)run.Prefs["i_UnLockScreenNumber"]);
         Assert.Equal("Image/Scene/place01", (string)run.Prefs["NowBGPic"]);
     }
@@ -135,9 +137,10 @@ public class BodyTests
         Assert.Equal("dress_body01", (string)run.Prefs["shenti_yifu"]);
         Assert.Equal(100, (int)run.Prefs["i_MoneyCount"]);
 
-        run.Play("wait 3\nclick mToggleDress\nshow ClothesPanel/背心\nclick 西装/_mBtnLock\nshow ClothesPanel/mGOHand\nclick 背心/_mBtnEquip\nshow ClothesPanel/背心\nquit\n");
+        run.Play("wait 3\nclick mToggleDress\nshow ClothesPanel/背心\nclick 西装/_mBtnLock\nshow ClothesPanel/mGOHand\nclick 西装/_mBtnEquip\nclick 背心/_mBtnEquip\nshow ClothesPanel/背心\nquit\n");
         Assert.Equal("已穿戴", run.Text("show ClothesPanel/背心", "_mTextEquipState"));
         Assert.Equal("☞", run.Text("show ClothesPanel/mGOHand", "mGOHand"));
+        Assert.Equal(new[] { "click: nothing to click at 西装/_mBtnEquip" }, run.After("click 西装/_mBtnEquip"));
         Assert.Equal("未穿戴", run.Text("show ClothesPanel/背心", "_mTextEquipState", 2));
         Assert.Equal("", (string)run.Prefs["shenti_yifu"]);
     }

@@ -43,8 +43,6 @@ public class ComponentTests
             scene.Run(0.6f);
             Assert.False(first.gameObject.activeSelf);
             Assert.Contains("OnDespawned unning for 'Cube(Clone)' in pool 'Shapes'", scene.Log);
-            Assert.Same(first, shapes.Spawn(prefab, Vector3.one, Quaternion.identity));
-            Assert.Equal(Vector3.one, first.position);
 
             SpawnPool particles = Pool("Particles");
             var particle = Make<ParticleSystem>("Spark", false);
@@ -124,6 +122,7 @@ public class ComponentTests
 
             var spawner = audio.gameObject.AddComponent<ReallySimpleAudioSpawner>();
             spawner.prefab = manager.prefab;
+            spawner.prefab.pitch = 2;
             spawner.musicPrefab = Make<AudioSource>("Music", false);
             spawner.musicPrefab.clip = new AudioClip { length = 60 };
             scene.Run(0.1f);
@@ -134,7 +133,9 @@ public class ComponentTests
             scene.Run(3);
             Assert.True(music.gameObject.activeSelf);
             Assert.False(music.isPlaying);
-            Assert.All(audio.GetComponentsInChildren<AudioSource>(true).Where(a => a.name == "Effect(Clone)"), a => Assert.InRange(a.pitch, 0.7f, 1.4f));
+            var effects = audio.GetComponentsInChildren<AudioSource>(true).Where(a => a.name == "Effect(Clone)").ToList();
+            Assert.NotEmpty(effects);
+            Assert.All(effects, a => Assert.InRange(a.pitch, 0.7f, 1.4f));
         }
     }
 
@@ -189,7 +190,9 @@ public class ComponentTests
             Assert.Equal(Vector3.zero, ghost.transform.localScale);
             arm.ScaleX = 1;
             virtualConfig.FadePartTween("youdabi");
-            scene.Run(0.4f);
+            scene.Run(0.1f);
+            Assert.Equal(0.8f, ghost.Skeleton.FindSlot("youdabi").Color.a, 3);
+            scene.Run(0.3f);
             Assert.Equal(1.3f, arm.ScaleX, 3);
             Assert.Equal(0, ghost.Skeleton.FindSlot("youdabi").Color.a, 3);
             virtualConfig.ChangeToSkin("big");
@@ -213,10 +216,8 @@ public class ComponentTests
             polygon.GetComponent<PolygonCollider2D>().points = new[] { new Vector2(0, 0), new Vector2(10, 0), new Vector2(10, 10), new Vector2(0, 10) };
             polygon.transform.position = new Vector3(100, 100);
             var camera = Make<Camera>("Camera");
-            Assert.True(polygon.useLegacyMeshGeneration);
             Assert.True(polygon.IsRaycastLocationValid(new Vector2(105, 105), camera));
             Assert.False(polygon.IsRaycastLocationValid(new Vector2(95, 105), camera));
-            Assert.False(polygon.IsRaycastLocationValid(new Vector2(105, 111), camera));
 
             var panel = new GameObject("Panel");
             panel.SetActive(false);

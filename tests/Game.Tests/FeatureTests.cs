@@ -22,10 +22,10 @@ public class FeatureTests
         Assert.Equal("哑铃", run.Text("show StatePanel/mGOContent/InstrumentPanel/哑铃/_mTextName", "_mTextName"));
         Assert.Equal(50, (int)run.Prefs["i_MoneyCount"]);
 
-        var all = PlayerRun.Game("wait 2\nclick mBtnDailyTask\nclick DailyTaskPanel/mBtnReward\nclick 升级肌肉/_mBtnClick\nclick 强化哑铃/_mBtnClick\nclick 勤练肌肉/_mBtnClick\n" +
+        var all = PlayerRun.Game("wait 2\nclick mBtnDailyTask\nclick DailyTaskPanel/mBtnReward\nclick 升级肌肉/_mBtnClick\nclick 强化哑铃/_mBtnClick\nclick 强化杠铃/_mBtnClick\n" +
             "click 强化跑步机/_mBtnClick\nclick DailyTaskPanel/mBtnReward\nshow SuccessfulPanel\nclick SuccessfulPanel/mBtnConfirm\nshow SuccessfulPanel\n" +
             "click DailyTaskPanel/mBtnClose\nclick mBtnDailyTask\nshow DailyTaskPanel/mBtnReward\nquit\n",
-            "\"升级肌肉1_CurrentLevelUpTimes\":1,\"强化哑铃2_CurrentLevelUpTimes\":3,\"勤练肌肉3_CurrentLevelUpTimes\":3,\"强化跑步机4_CurrentLevelUpTimes\":2");
+            "\"升级肌肉1_CurrentLevelUpTimes\":1,\"强化哑铃2_CurrentLevelUpTimes\":3,\"强化杠铃3_CurrentLevelUpTimes\":3,\"强化跑步机4_CurrentLevelUpTimes\":2");
         Assert.Equal(new[] { "click: mBtnReward:OnClickGetAllReward is not interactable" }, all.After("click DailyTaskPanel/mBtnReward"));
         Assert.Equal("+1.2a肌肉值", all.Text("show SuccessfulPanel", "mTextTip"));
         Assert.Equal("+100钞票", all.Text("show SuccessfulPanel", "mTextTip", 2));
@@ -60,6 +60,7 @@ public class FeatureTests
             ads + "show SuccessfulPanel\nshow ShopPanel/mGOContent/mText\nquit\n", "\"i_MoneyCount\":1000,\"T恤_IsUnLock\":1,\"Instrument_1_BuffValue\":1.2");
         Assert.Equal("土豪套装", run.Text("show SuccessfulPanel", "mTextTip"));
         Assert.Equal("已穿戴", run.Text("show ShopPanel/mGOItem(Clone)#2", "_mTextLabel"));
+        Assert.Null(run.Text("show ShopPanel/mGOItem(Clone)#2", "_mBtnVideo.OnClickVideo"));
         Assert.Equal("未满足条件", run.Text("show TipPanel", "mTextTip"));
         Assert.Equal("3/3", run.Text("show ShopPanel/mGOItem(Clone)#1", "_mTextProcess"));
         Assert.Equal("+200", run.Text("show SuccessfulPanel", "mTextTip", 2));

@@ -61,6 +61,8 @@ public class FlowTests
         Assert.Equal("00:59后增加1次升级次数", run.Text("show TimeRemain", "TimeRemain"));
         Assert.Equal("02:58后增加2次升级次数", run.Text("show TimeRemain", "TimeRemain", 2));
         Assert.Equal(1, (int)run.Prefs["NowRewardIndex"]);
+        run.Play("wait 4\nshow TimeRemain\nquit\n");
+        Assert.Equal("02:57后增加2次升级次数", run.Text("show TimeRemain", "TimeRemain"));
         var ninety = PlayerRun.Game("wait 5\nshow TimeRemain\nquit\n", "\"NowRewardIndex\":7");
         Assert.Equal("89:59后增加8次升级次数", ninety.Text("show TimeRemain", "TimeRemain"));
     }
