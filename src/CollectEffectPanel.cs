@@ -99,10 +99,10 @@ public class CollectEffectPanel : MonoBehaviour
         Transform tempGO = pool.Spawn(liHuaEffect, point.position, point.rotation);
         tempGO.transform.position = point.position;
         tempGO.gameObject.SetActive(true);
-        // The effect is only deactivated once time seconds have passed, 1 s by default.
+        // The effect goes back to the pool once time seconds have passed, 1 s by default.
         GlobalTimer.Instance.AddTimer(time, () =>
         {
-            tempGO.gameObject.SetActive(false);
+            pool.Despawn(tempGO);
         });
     }
 

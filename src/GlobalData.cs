@@ -61,6 +61,7 @@ public class GlobalData : MonoBehaviour {
 	private void Awake() {
 		i_MuscleLevel = PlayerPrefs.GetInt( GetMemberName( () =>  i_MuscleLevel));
 		s_MuscleCount = PlayerPrefs.GetString(GetMemberName( () =>  s_MuscleCount));
+		bool isNewGame = string.IsNullOrEmpty(s_MuscleCount);
 		s_AddMuscleCount = PlayerPrefs.GetString( GetMemberName( () =>  s_AddMuscleCount));
 		s_ClickAddMuscle = PlayerPrefs.GetString( GetMemberName( () =>  s_ClickAddMuscle));
 		i_MoneyCount = PlayerPrefs.GetInt( GetMemberName( () =>  i_MoneyCount));
@@ -80,7 +81,9 @@ public class GlobalData : MonoBehaviour {
 		begin_muscleClickValue = StringUtil.ToInt(data[2]);
 
 		N_ClickAddMuscle = GameTool.GetNumberInfoByString((I_MuscleLevel * begin_muscleBeilv + begin_muscleClickValue).ToString());
-		N_MuscleCount += GameTool.GetNumberInfoByNumber(begin_muscleValue);
+		if (isNewGame) {
+			N_MuscleCount += GameTool.GetNumberInfoByNumber(begin_muscleValue);
+		}
 
 		string[] data1 = GameSetting.Instance.GetSettingInfo("MuscleNextDayPanel");
 		possibleGetMoney = StringUtil.ToFloat(data1[0]);

@@ -117,6 +117,10 @@ public struct NumberInfo
             }
 
         }
+        else
+        {
+            tempBNumber *= (int)Mathf.Pow((float)GameTool.baseNumber, spaceIndex);
+        }
         c.showNumber -= tempBNumber;
         while (c.showNumber >= GameTool.baseNumber)
         {
@@ -252,12 +256,14 @@ public struct NumberInfo
     }
 
     /// <summary>
-    /// Only the mantissa and unit are reset; numberFirst and showInfo keep their old values.
+    /// Resets the value to a unitless zero.
     /// </summary>
     public void Clear()
     {
         showNumber = 0;
         unit = "";
+        numberFirst = -1;
+        showInfo = "0";
     }
 
 }

@@ -26,6 +26,7 @@ public class OpenScenePanel : UIBase
     public static OpenScenePanel Instance { get; set; }
     List<string> excelFile;
     int version = 0;
+    bool downLoadError = false;
     /// <summary>
     /// Mirrors the PlayerPrefs "Version" key, and every assignment through this property also
     /// stores the new value.
@@ -78,7 +79,7 @@ public class OpenScenePanel : UIBase
     }
     private IEnumerator DownloadVersionFile()
     {
-        UnityWebRequest request = UnityWebRequest.Get(downLoadUrl + "Version.txt");
+        using UnityWebRequest request = UnityWebRequest.Get(downLoadUrl + "Version.txt");
         request.SendWebRequest();
         while (!request.isDone)
         {
@@ -115,8 +116,11 @@ public class OpenScenePanel : UIBase
                     Debug.Log("下载所有文件..");
                     yield return DownLoadAllExcelFile();
                     // Version moves to the server number only after DownLoadAllExcelFile has
-                    // returned, at the end of the download phase.
-                    Version = sVersion;
+                    // returned with every file, so a failed file is fetched again next start.
+                    if (!downLoadError)
+                    {
+                        Version = sVersion;
+                    }
                 }
                 else 
                 {
@@ -172,7 +176,7 @@ public class OpenScenePanel : UIBase
                 count--;
                 continue;
             }
-            UnityWebRequest request = UnityWebRequest.Get(downLoadUrl + fileName);
+            using UnityWebRequest request = UnityWebRequest.Get(downLoadUrl + fileName);
             request.SendWebRequest();
             while (!request.isDone)
             {
@@ -182,6 +186,7 @@ public class OpenScenePanel : UIBase
             if (request.isHttpError || request.isNetworkError)
             {
                 Debug.LogError("当前的下载发生错误" + request.error);
+                downLoadError = true;
                 yield break;
             }
             else

@@ -161,17 +161,17 @@ public class UIBaseChild : MonoBehaviour {
     //显示UI
 	public virtual void ShowUI(bool showEffect=true)
 	{
-        if (uiItemDic.ContainsKey("mGOContent"))
+        if (uiItemDic.ContainsKey("_mGOContent"))
         {   
-            var target = (GameObject)uiItemDic["mGOContent"];   //显示content的内容
+            var target = (GameObject)uiItemDic["_mGOContent"];   //显示content的内容
             if(showEffect){
                 SetVisiable(target);
             }else{
                 target.SetActive(true);
             }
         } 
-        if(uiItemDic.ContainsKey("mGOMask")){
-            GameObject mask = (GameObject)this.uiItemDic["mGOMask"];   //显示mask蒙版
+        if(uiItemDic.ContainsKey("_mGOMask")){
+            GameObject mask = (GameObject)this.uiItemDic["_mGOMask"];   //显示mask蒙版
             mask.SetActive(true);
         }
         isThisUIShow = true;
@@ -181,15 +181,15 @@ public class UIBaseChild : MonoBehaviour {
 
     public virtual void HideUI() {
         bool showLayout=false;
-        if (uiItemDic.ContainsKey("mGOContent"))   //隐藏content panel
+        if (uiItemDic.ContainsKey("_mGOContent"))   //隐藏content panel
 		{
-			GameObject panel = (GameObject)this.uiItemDic["mGOContent"];
+			GameObject panel = (GameObject)this.uiItemDic["_mGOContent"];
 			panel.SetActive(false);
             showLayout = true;
 		}
-        if(uiItemDic.ContainsKey("mGOMask"))   //隐藏蒙版
+        if(uiItemDic.ContainsKey("_mGOMask"))   //隐藏蒙版
 		{
-			GameObject mask = (GameObject)this.uiItemDic["mGOMask"];
+			GameObject mask = (GameObject)this.uiItemDic["_mGOMask"];
 			mask.SetActive(false);
 		}
         if(!showLayout)

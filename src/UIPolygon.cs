@@ -33,6 +33,7 @@ public class UIPolygon : Image
 
     public override bool IsRaycastLocationValid(Vector2 screenPoint, Camera eventCamera)
     {
-        return polygon.OverlapPoint(eventCamera.ScreenToWorldPoint(screenPoint));
+        // An overlay canvas passes no camera; there the screen point is the world point.
+        return polygon.OverlapPoint(eventCamera == null ? screenPoint : (Vector2)eventCamera.ScreenToWorldPoint(screenPoint));
     }
 }

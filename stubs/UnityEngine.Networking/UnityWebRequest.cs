@@ -15,7 +15,7 @@ namespace UnityEngine.Networking
 
     public class UnityWebRequestAsyncOperation : AsyncOperation { }
 
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
         readonly string url;
@@ -43,6 +43,13 @@ namespace UnityEngine.Networking
                 error = httpError ?? networkError;
                 return true;
             }
+        }
+
+        /// <summary>Lets go of the request and its downloaded bytes.</summary>
+        public void Dispose()
+        {
+            task = null;
+            downloadHandler.data = null;
         }
 
         public float downloadProgress => isDone ? 1 : 0;

@@ -90,7 +90,7 @@ public class BodyTests
             "click 跑步机/_mBtnLevelUpValue\nshow InstrumentPanel/跑步机\nshow StatePanel/Top\nquit\n", "\"i_MuscleLevel\":2,\"s_MuscleCount\":\"5a\",\"跑步机2VideoLevelUpIndex\":5");
         Assert.Equal("Lv.1", run.Text("show InstrumentPanel/哑铃", "_mTextLevel"));
         Assert.Equal("消耗34肌肉值", run.Text("show InstrumentPanel/哑铃", "_mTextSpend"));
-        Assert.Equal("5.07a", run.Text("show StatePanel/Top", "mTextMuscleValue"));
+        Assert.Equal("4.97a", run.Text("show StatePanel/Top", "mTextMuscleValue"));
         Assert.Equal("Lv.5", run.Text("show InstrumentPanel/跑步机", "_mTextLevel"));
         Assert.Equal("增加25肌肉值", run.Text("show InstrumentPanel/跑步机", "_mTextAddValue"));
         Assert.Equal("26", run.Text("show StatePanel/Top", "mTextAddMuscleValue", 2));

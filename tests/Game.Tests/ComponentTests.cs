@@ -218,6 +218,7 @@ public class ComponentTests
             var camera = Make<Camera>("Camera");
             Assert.True(polygon.IsRaycastLocationValid(new Vector2(105, 105), camera));
             Assert.False(polygon.IsRaycastLocationValid(new Vector2(95, 105), camera));
+            Assert.True(polygon.IsRaycastLocationValid(new Vector2(105, 105), null));
 
             var panel = new GameObject("Panel");
             panel.SetActive(false);

@@ -23,6 +23,10 @@ public class RuleTests
         Assert.False(N("900a") >= N("1b"));
         Assert.True(N("4a") <= N("5a"));
         Assert.False(N("1b") >= 2f);
+        NumberInfo cleared = N("5c");
+        cleared.Clear();
+        Assert.Equal("3", (cleared + N("3")).showInfo);
+        Assert.True(N("3") >= cleared);
     }
 
     [Fact]

@@ -26,21 +26,26 @@ public class StartTests
         run.Play(script);
         Assert.Equal("版本号:1", run.Text("show OpenScenePanel", "mTextBan"));
         Assert.DoesNotContain("下载文件:", run.Err);
-        Assert.NotNull(run.Text("show StatePanel/Top", "mTextMuscleValue"));
+        Assert.Equal("100", run.Text("show StatePanel/Top", "mTextMuscleValue"));
     }
 
     [Fact]
-    public void ANameThatLeavesTheDataFolderIsSkipped()
+    public void ANameThatLeavesTheDataFolderIsSkippedAndAFailedFileIsFetchedAgain()
     {
         string served = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(served);
-        File.WriteAllText(Path.Combine(served, "Version.txt"), "2\n../escaped.data\nSetting.data\n");
+        File.WriteAllText(Path.Combine(served, "Version.txt"), "2\nMissing.data\n../escaped.data\nSetting.data\n");
         File.WriteAllText(Path.Combine(served, "escaped.data"), "ID\n");
         File.Copy(Path.Combine(StreamingAssets, "Setting.data"), Path.Combine(served, "Setting.data"));
-        var run = new PlayerRun().Play("wait 3\nquit\n", new Uri(served + "/").AbsoluteUri);
+        string url = new Uri(served + "/").AbsoluteUri;
+        var run = new PlayerRun().Play("wait 3\nquit\n", url);
         Assert.Contains("文件名无效:../escaped.data", run.Err);
         Assert.False(File.Exists(Path.Combine(Path.GetDirectoryName(run.Data), "escaped.data")));
         Assert.True(File.Exists(Path.Combine(run.Data, "Setting.data")));
+        Assert.Equal(-1, (int)run.Prefs["Version"]);
+        File.WriteAllText(Path.Combine(served, "Missing.data"), "ID\n");
+        run.Play("wait 3\nquit\n", url);
+        Assert.Contains("下载文件:Missing.data完成", run.Err);
         Assert.Equal(2, (int)run.Prefs["Version"]);
     }
 
