@@ -43,7 +43,7 @@ public class BodyAddItem : UIBaseChild
         UpdateLengthValue(m_thisTagetName);
     }
 
-    private void Start()
+    private void OnEnable()
     {
         EventManager.OnCurrentCMShowValueChange.AddEventHandler(UpdateLengthValue);
     }
@@ -95,7 +95,7 @@ public class BodyAddItem : UIBaseChild
 
     private void OnDisable()
     {
-        // Unsubscribed here to pair with the subscription made in Start.
+        // Unsubscribed here to pair with the subscription made in OnEnable.
         EventManager.OnCurrentCMShowValueChange.RemoveEventHandler(UpdateLengthValue);
     }
 }

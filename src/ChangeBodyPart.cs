@@ -43,6 +43,6 @@ public class ChangeBodyPart : MonoBehaviour
         //2.获得身体部件 插槽
         Slot slot = mSkeletonRenderer.Skeleton.FindSlot(_slotName);
         Attachment attachment = slot.Attachment;
-        slot.Attachment = attachment.GetRemappedClone(sprite, material);
+        if (attachment != null) slot.Attachment = attachment.GetRemappedClone(sprite, material);
     }
 }

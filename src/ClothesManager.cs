@@ -181,6 +181,8 @@ public class ClothesManager : MonoBehaviour
         for (int i = 0; i < dressPoints.Length; i++)
         {
             tempPoint = dressPoints[i];
+            tempSprite = null;
+            clothesPartName = "";
             // The slot key is picked by a substring of the point's name. The outfit image name
             // saved under that key is then loaded from logoPath.
             if (tempPoint.name.Contains("tou"))

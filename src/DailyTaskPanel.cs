@@ -66,9 +66,11 @@ public class DailyTaskPanel : UIBase
         else
         {
             //乐器解锁超过4个
-            for (int i = 0; i < num; i++)
+            List<DailyTaskData> randomList = new List<DailyTaskData>(DailyTaskManager.Instance.dailyTaskInfoDic.Values);
+            for (int i = 0; i < num && randomList.Count > 0; i++)
             {
-                DailyTaskData item = DailyTaskManager.Instance.dailyTaskInfoDic[UnityEngine.Random.Range(1, DailyTaskManager.Instance.dailyTaskInfoDic.Keys.Count)];
+                DailyTaskData item = randomList[UnityEngine.Random.Range(0, randomList.Count)];
+                randomList.Remove(item);
 
                 if (item.IsGetReward == false)
                 {
@@ -84,6 +86,7 @@ public class DailyTaskPanel : UIBase
                 else
                 {
                     //奖励被领取过了，跳过
+                    i--;
                     continue;
                 }
             }
@@ -100,7 +103,7 @@ public class DailyTaskPanel : UIBase
 
     public override void ShowUI(bool showEffect = true)
     {
-        base.ShowUI(true);
+        base.ShowUI(showEffect);
         for (int i = 0; i < itemInfos.Count; i++)
         {
             itemInfos[i].UpdateUI();

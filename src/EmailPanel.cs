@@ -173,5 +173,6 @@ public class EmailPanel : UIBase
     void ResertOneDay()
     {
         TodayUpTime = 0;
+        UpdateUI();
     }
 }

@@ -70,6 +70,7 @@ public class InstrumentInfo : UIBaseChild {
             }
             else//等级满足资金不满
             {
+                _Get<Text>(_mTextLevel).gameObject.SetActive(true);
                 _Get<Button>(_mBtnLock).gameObject.SetActive(true);
                 _Get<Text>(_mTextUp).text = string.Format(Language.GetLanguage("INSTRUMENT_LABEL2"), data.costMuscle.showInfo);
             }

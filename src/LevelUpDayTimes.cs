@@ -89,7 +89,7 @@ public class LevelUpDayTimes : MonoBehaviour
     /// </summary>
     void ResertOneDay()
     {
-        _residueTime = 0;
+        _residueTime = levelUpDayStructs[0].needMintues*60;
         nowRewardIndex = 0;
         // Clearing the saved values as well means a later LateStart also begins at step 0.
         PlayerPrefs.SetInt("LevelUpTimes_RemainTime", 0);

@@ -71,11 +71,11 @@ public class MuscleNextDayPanel : UIBase
 
     void GetReward(int value)
     {
-        GlobalData.I_MoneyCount += GlobalData.I_JiLeiMoneyCount;
-        SuccessfulPanel.Instance.ShowUI("获得钞票", "+" + GlobalData.I_JiLeiMoneyCount, SuccessfulPanel.Instance.moneySprite);
+        GlobalData.I_MoneyCount += GlobalData.I_JiLeiMoneyCount * value;
+        SuccessfulPanel.Instance.ShowUI("获得钞票", "+" + GlobalData.I_JiLeiMoneyCount * value, SuccessfulPanel.Instance.moneySprite);
         GlobalData.I_JiLeiMoneyCount = 0;
-        UpdateUI();
         isNextDay = false;
+        UpdateUI();
     }
 
     #endregion

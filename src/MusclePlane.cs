@@ -101,7 +101,10 @@ public class MusclePlane : UIBase
                 data.ResetData();
             }
             NumberInfo backValue = GameTool.GetNumberInfoByNumber(MuscleManager.Instance.startMuscleValue * ((1- Mathf.Pow(1.75f,GlobalData.I_MuscleLevel))/(-1.3333334f)));
+            GlobalData.I_MuscleLevel = 0;
+            MuscleManager.Instance.UpdateData();
             GlobalData.N_MuscleCount += backValue;
+            UpdateUI();
             TipPanel.Instance.ShowUITip("身体已重置,返还了" + backValue.showInfo
                 + "肌肉值", TipType.MessageTip);
         }, null);

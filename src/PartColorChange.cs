@@ -38,7 +38,7 @@ public class PartColorChange : MonoBehaviour {
 		}
 		foreach (var ss in slotSettings)
 		{
-			var slot = skeleton.FindSlot(ss.slot);
+			var slot = skeleton?.FindSlot(ss.slot);
 			if (slot != null)
 				slot.SetColor(ss.color);
 		}

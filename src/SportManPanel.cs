@@ -30,7 +30,7 @@ public class SportManPanel : UIBase
 
     public override void ShowUI(bool showEffect = true)
     {
-        base.ShowUI(true);
+        base.ShowUI(showEffect);
         UpdateUI();
 
         for (int i = 0; i < sportManSingles.Length; i++)

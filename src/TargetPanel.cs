@@ -130,7 +130,7 @@ public class TargetPanel : UIBase
     }
     public override void ShowUI(bool showEffect=true)
     {
-        base.ShowUI(true);
+        base.ShowUI(showEffect);
         UpdateUI();
     }
     public void UpdateUI()

@@ -113,13 +113,13 @@ public class WorkSkillManager : MonoBehaviour {
                 if (GlobalData.N_MuscleCount >= workSkillData.currentCostMuscle)
                 {
                     isShow = true;
-                    if (WorkSkillPlane.Instacne && WorkSkillPlane.Instacne.isThisUIShow)
-                    {
-                        WorkSkillPlane.Instacne.UpdateAllState();
-                    }
                     break;
                 }
             }
+        }
+        if (WorkSkillPlane.Instacne && WorkSkillPlane.Instacne.isThisUIShow)
+        {
+            WorkSkillPlane.Instacne.UpdateAllState();
         }
         StatePanel.Instance.RedPointWorkSkill(isShow);
     }

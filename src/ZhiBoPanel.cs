@@ -234,7 +234,7 @@ public class ZhiBoPanel : UIBase {
         CurrentFansNumber +=  totalFansAdd*fansBer;
         CurrentZhiBoTimes++;
         isGetTodayReward = true;
-        GlobalData.I_AddMuscleTotalUpValue +=Mathf.Round(CurrentFansNumber * (1.0f / fansCut));
+        GlobalData.I_AddMuscleTotalUpValue +=Mathf.Round(totalFansAdd*fansBer * (1.0f / fansCut));
         UpdateUI();
         PutRolePlayerBack();
         CollectEffectPanel.Instance.ShowCollectEffect(_Get<Button>(mBtnShowUp).transform,_Get<Text>(mTextFans).transform,CollectEffectPanel.IconType.Fans,true);
@@ -248,7 +248,7 @@ public class ZhiBoPanel : UIBase {
             isEnterBar = true;
             return;
         }
-        SuccessfulPanel.Instance.ShowUI("粉丝增加" + totalFansAdd / times,
+        SuccessfulPanel.Instance.ShowUI("粉丝增加" + leiJiFansAdd[i].addFans,
             "粉丝:" + npcNameEntitiesList[Random.Range(0, npcNameEntitiesList.Count)].name + "赠送了" +
             leiJiFansAdd[i].rewardCount + "个" + leiJiFansAdd[i].itemName,leiJiFansAdd[i].sprite,()=>
             {

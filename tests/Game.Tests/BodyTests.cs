@@ -81,6 +81,7 @@ public class BodyTests
         Assert.Equal("100", run.Text("show StatePanel/Top", "mTextMoney"));
         Assert.Equal("30cm", run.Text("show MusclePanel/Parts", "右臂/_mTextLength"));
         Assert.Equal(0, (int)run.Prefs["youdabi_CurrentSizeIndex"]);
+        Assert.Equal(0, (int)run.Prefs["i_MuscleLevel"]);
     }
 
     [Fact]

@@ -154,6 +154,8 @@ public class ComponentTests
             Assert.Equal("big_tou", role.Skeleton.FindSlot("tou").Attachment.Name);
             change.ChangeFace("tou", "missing");
             Assert.Null(role.Skeleton.FindSlot("tou").Attachment);
+            change.ChangeBodyBySprite("tou", new Sprite { name = "head" }, new Material());
+            Assert.Null(role.Skeleton.FindSlot("tou").Attachment);
             change.ChangeBodyBySprite("youdabi", new Sprite { name = "arm" }, new Material());
             Assert.Equal("arm", role.Skeleton.FindSlot("youdabi").Attachment.Name);
 

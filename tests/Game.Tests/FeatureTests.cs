@@ -1,5 +1,6 @@
 // J11 to J22: the popups and daily features, through the player.
 using System;
+using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -31,6 +32,16 @@ public class FeatureTests
         Assert.Equal("+100钞票", all.Text("show SuccessfulPanel", "mTextTip", 2));
         Assert.Equal("今日已领取", all.Text("show DailyTaskPanel/mBtnReward", "mTextAllRewardLabel"));
         Assert.Equal(400, (int)all.Prefs["i_MoneyCount"]);
+
+        // Past four unlocked instruments the rows are drawn at random: each unclaimed task once.
+        var five = new PlayerRun("\"IS_SHOW_TUTORIAL\":1,\"Version\":1,\"i_MuscleLevel\":6,\"强化哑铃2_isGetReward\":1");
+        foreach (string table in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "StreamingAssets"), "*.data"))
+            File.Copy(table, Path.Combine(five.Data, Path.GetFileName(table)));
+        File.AppendAllText(Path.Combine(five.Data, "Instrument.data"), "5\t壶铃\t锻炼核心\t1.35\t0\teqicon05\t300\t20a\n");
+        File.AppendAllText(Path.Combine(five.Data, "FanMail.data"), "13\t阿强\tfan13\t1\t2\t5\n14\t阿秀\tfan14\t2\t1\t5\n15\t阿杰\tfan15\t1\t1\t5\n");
+        five.Play("wait 2\nclick mBtnDailyTask\nshow DailyTaskPanel/mGOParent\nquit\n");
+        Assert.Equal(new[] { "升级肌肉", "强化杠铃", "强化跑步机" },
+            five.After("show DailyTaskPanel/mGOParent").Where(l => l.Contains("/_mTextInfo1: ")).Select(l => l.Substring(l.IndexOf(": ") + 2)).OrderBy(n => n, StringComparer.Ordinal));
     }
 
     [Fact]
@@ -96,13 +107,13 @@ public class FeatureTests
         var run = PlayerRun.Game("wait 2\nclick mBtnZhiBo\nclick ZhiBoPanel/mBtnShowUp\nshow TipPanel\nclick BtnAddMuscle\nclick ZhiBoPanel/mBtnShowUp\nwait 2.5\n" +
             "show SuccessfulPanel\nclick SuccessfulPanel/mBtnConfirm\nwait 2.5\nclick SuccessfulPanel/mBtnConfirm\nwait 2.5\nclick SuccessfulPanel/mBtnConfirm\nwait 8\n" +
             "show ZhiBoPanel/mTextResult\nclick ZhiBoPanel/mBtnSeeVideo\nshow ZhiBoPanel/mTextResult\nclick ZhiBoPanel/mBtnGetNow\nshow ZhiBoPanel\nshow StatePanel/Top\n" +
-            "click ZhiBoPanel/mBtnShowUp\nshow TipPanel\nquit\n", "\"s_AddMuscleCount\":\"1\"");
+            "click ZhiBoPanel/mBtnShowUp\nshow TipPanel\nquit\n", "\"s_AddMuscleCount\":\"1\",\"CurrentFansNumber\":100,\"addMuscleTotalUpValue\":5.0");
         Assert.Equal("肌肉值不足", run.Text("show TipPanel", "mTextTip"));
         Assert.StartsWith("粉丝增加", run.Text("show SuccessfulPanel", "mTextName"));
         int fans = int.Parse(run.Text("show ZhiBoPanel/mTextResult", "mTextResult").Split('名')[0].Substring(4));
         Assert.Equal("粉丝增加" + fans * 2 + "名\\n健身效率x" + Math.Round(fans * 2 / 20f, MidpointRounding.ToEven), run.Text("show ZhiBoPanel/mTextResult", "mTextResult", 2));
-        Assert.Equal((fans * 2).ToString(), run.Text("show ZhiBoPanel", "mTextFans"));
-        Assert.Equal("900", run.Text("show StatePanel/Top", "mTextMuscleValue"));
+        Assert.Equal((fans * 2 + 100).ToString(), run.Text("show ZhiBoPanel", "mTextFans"));
+        Assert.Equal("920", run.Text("show StatePanel/Top", "mTextMuscleValue"));
         Assert.Equal(run.Text("show ZhiBoPanel", "mTextTotalUpValue"), run.Text("show StatePanel/Top", "mTextAddMuscleValue"));
         Assert.Equal("今日已开播过，明日再来吧", run.Text("show TipPanel", "mTextTip", 2));
     }
