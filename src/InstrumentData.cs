@@ -117,7 +117,7 @@ public class InstrumentData {
 		if(tempLevel == 0) {
 			tempLevel = 1;
 		}
-		equipintadd = orginAddMuscleValue * BuffValue  * (float)tempLevel;
-		costMuscle =orginCostMuscle * CostLessValue * Mathf.Pow(power,(float)Level);
+		equipintadd = orginAddMuscleValue * BuffValue  * tempLevel;
+		costMuscle =orginCostMuscle * CostLessValue * Mathf.Pow(power,Level);
 	}
 }

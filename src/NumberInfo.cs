@@ -47,11 +47,11 @@ public struct NumberInfo
         // takes b's unit.
         if (c.numberFirst > b.numberFirst)
         {
-            tempBNumber /= (int)Mathf.Pow((float)GameTool.baseNumber,spaceIndex);
+            tempBNumber /= (int)Mathf.Pow(GameTool.baseNumber,spaceIndex);
         }
         else
         {
-            c.showNumber /= (int)Mathf.Pow((float)GameTool.baseNumber,spaceIndex);
+            c.showNumber /= (int)Mathf.Pow(GameTool.baseNumber,spaceIndex);
             c.unit = b.unit;
             c.numberFirst = b.numberFirst;
         }
@@ -82,7 +82,7 @@ public struct NumberInfo
         }
         else
         {
-            c.showNumber = (float)System.Math.Round((double)c.showNumber, 3 - tempNumber);
+            c.showNumber = (float)System.Math.Round(c.showNumber, 3 - tempNumber);
             c.showInfo = c.showNumber + c.unit;
         }
         return c;
@@ -101,7 +101,7 @@ public struct NumberInfo
         // 2 one step above b = 5 becomes 2B − 5 in b's unit.
         if(c.numberFirst > b.numberFirst)
         {
-            c.showNumber *= (int)Mathf.Pow((float)GameTool.baseNumber, 1);
+            c.showNumber *= (int)Mathf.Pow(GameTool.baseNumber, 1);
             c.numberFirst--;
             if (c.numberFirst < 0)
             {
@@ -113,13 +113,13 @@ public struct NumberInfo
             }
             if (spaceIndex > 1)
             {
-                tempBNumber /= (int)Mathf.Pow((float)GameTool.baseNumber, 1);
+                tempBNumber /= (int)Mathf.Pow(GameTool.baseNumber, 1);
             }
 
         }
         else
         {
-            tempBNumber *= (int)Mathf.Pow((float)GameTool.baseNumber, spaceIndex);
+            tempBNumber *= (int)Mathf.Pow(GameTool.baseNumber, spaceIndex);
         }
         c.showNumber -= tempBNumber;
         while (c.showNumber >= GameTool.baseNumber)
@@ -142,7 +142,7 @@ public struct NumberInfo
         }
         else
         {
-            c.showNumber = (float)System.Math.Round((double)c.showNumber, 3 - tempNumber);
+            c.showNumber = (float)System.Math.Round(c.showNumber, 3 - tempNumber);
             c.showInfo = c.showNumber + c.unit;
         }
         return c;
@@ -179,7 +179,7 @@ public struct NumberInfo
         {
             c.showNumber = (int)c.showNumber;
         }
-        c.showNumber = (float)System.Math.Round((double)c.showNumber, 3 - tempNumber);
+        c.showNumber = (float)System.Math.Round(c.showNumber, 3 - tempNumber);
         c.showInfo = c.showNumber + c.unit;
         return c;
     }

@@ -26,7 +26,7 @@ public class TargetTaskUI : UIBaseChild
     readonly string _mTextFinish = "_mTextFinish";
 
     //任务下一个检查点
-    float NextCMSize { get { return (float)data.StartSize + Level * data.EachRewardSize; } }
+    float NextCMSize { get { return data.StartSize + Level * data.EachRewardSize; } }
 
     //任务领取上一次结果
     float OrginCMSize { get { return data.StartSize + (Level - 1) * data.EachRewardSize; } }
