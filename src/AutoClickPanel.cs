@@ -137,7 +137,7 @@ public class AutoClickPanel : UIBase
         // Waits because FinishState starts this coroutine before adding the 1200 seconds.
         yield return new WaitUntil(() => { return _residueTime > 0; });
         isInAutoClick = true;
-        GlobalData.autoTimeAddValue = 2;
+        GlobalData.autoTimeAddValue = autoTimeValue;
         GlobalData.I_AddMuscleTotalUpValue = GlobalData.I_AddMuscleTotalUpValue;
         while (_residueTime > 0)
         {

@@ -63,7 +63,7 @@ public class BodyAddItem : UIBaseChild
         if (isOn)
         {
             // Allows up to three selected parts: with 0, 1 or 2 already on, this part is accepted.
-            if (MusclePlane.Instance.i_CurrentSelectBodyPart < 3)
+            if (MusclePlane.Instance.i_CurrentSelectBodyPart < GlobalData.i_MaxCanSelectBodyPart)
             {
                 toggle.isOn = true;
                 _Get<GameObject>(_mGOShowPart).SetActive(true);
@@ -76,7 +76,7 @@ public class BodyAddItem : UIBaseChild
             {
                 toggle.isOn = false;
                 MusclePlane.Instance.i_CurrentSelectBodyPart++;
-                TipPanel.Instance.ShowUITip("最多同时只能锻炼" + 3 + "个部位", TipType.MessageTip);
+                TipPanel.Instance.ShowUITip("最多同时只能锻炼" + GlobalData.i_MaxCanSelectBodyPart + "个部位", TipType.MessageTip);
                 return;
             }
             PlayerPrefs.SetInt(this.gameObject.name + "isOn", 1);

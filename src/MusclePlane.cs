@@ -114,7 +114,7 @@ public class MusclePlane : UIBase
     {
         if (GlobalData.N_MuscleCount >= MuscleManager.Instance.needMuscleUpValue)
         {
-            if (i_CurrentSelectBodyPart <3)
+            if (i_CurrentSelectBodyPart < GlobalData.i_MaxCanSelectBodyPart)
             {
                 TipPanel.Instance.ShowUITip("至少选择三个部位", TipType.MessageTip);
                 return;

@@ -231,7 +231,7 @@ public class StatePanel : UIBase
     {
         if (isOn)
         {
-            if (currentPanel != null && currentPanel.name == "MusclePanel")
+            if (currentPanel != null && currentPanel.name == StatePanelName.musclePanel)
             {
                 return;
             }
@@ -251,7 +251,7 @@ public class StatePanel : UIBase
     {
         if (isOn)
         {
-            if (currentPanel != null && currentPanel.name == "InstrumentPanel")
+            if (currentPanel != null && currentPanel.name == StatePanelName.instrumentPanel)
             {
                 return;
             }

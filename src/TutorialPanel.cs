@@ -85,7 +85,7 @@ public class TutorialPanel : UIBase
 
     void OnClickConfirm()
     {
-        if (MusclePlane.Instance.i_CurrentSelectBodyPart < 3)
+        if (MusclePlane.Instance.i_CurrentSelectBodyPart < GlobalData.i_MaxCanSelectBodyPart)
         {
             TipPanel.Instance.ShowUITip("至少选择三个部位锻炼", TipType.MessageTip);
             return;
