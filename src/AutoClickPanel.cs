@@ -55,8 +55,8 @@ public class AutoClickPanel : UIBase
         {
             // Post-decrement: the text shows the value from before this tick, so 1200 displays as
             // 00:20:00 and the stored value drops to 1199.
-            TimeSpan aa = new TimeSpan(0, 0, _residueTime--);
-            string timeTip = aa.ToString(@"hh\:mm\:ss");
+            TimeSpan residueTimeSpan = new TimeSpan(0, 0, _residueTime--);
+            string timeTip = residueTimeSpan.ToString(@"hh\:mm\:ss");
             _Get<Text>(mTextTimeTip).text = timeTip;
             // Fill is the remaining time over one hour: 1800 seconds left gives 0.5.
             _Get<Image>(mImgBar).fillAmount = _residueTime * 1 / (60 * 60 * 1.0f);

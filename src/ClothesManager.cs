@@ -197,8 +197,7 @@ public class ClothesManager : MonoBehaviour
             {
                 clothesPartName = "kua_yifu";
             }
-            string dresName = "";
-            dresName = PlayerPrefs.GetString(clothesPartName, "");
+            string dresName = PlayerPrefs.GetString(clothesPartName, "");
             if (!string.IsNullOrEmpty(dresName))
             {
                 tempSprite = Resources.Load<Sprite>(logoPath + dresName);

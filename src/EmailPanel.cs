@@ -146,7 +146,6 @@ public class EmailPanel : UIBase
     public void PackOpen()
     {
         TodayUpTime++;
-        System.Action callBack = null;
         // On the third open of the day StatePanel.HideEmail is called.
         if (TodayUpTime == 3)
         {
@@ -156,7 +155,7 @@ public class EmailPanel : UIBase
         UpdateUI();
         var reward = CreateRandomReward();
         var info = reward.buffType == 1 ? $"效率x{reward.upValue}倍" : $"等级提升+{reward.upValue}";
-        SuccessfulPanel.Instance.ShowUI(reward.name, info, Resources.Load<Sprite>(imgPath + reward.icon), callBack);
+        SuccessfulPanel.Instance.ShowUI(reward.name, info, Resources.Load<Sprite>(imgPath + reward.icon));
     }
 
     public FanMailEntity CreateRandomReward()
