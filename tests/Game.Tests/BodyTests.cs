@@ -1,4 +1,4 @@
-// J3 to J10: the body, the HUD and the tab panels, through the player.
+// The body, the HUD and the tab panels, through the player.
 using System.Linq;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// J30 to J33: components that no scene of the player holds, built here as a scene would hold them.
+// Components that no scene of the player holds, built here as a scene would hold them.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

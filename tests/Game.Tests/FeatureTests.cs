@@ -1,4 +1,4 @@
-// J11 to J22: the popups and daily features, through the player.
+// The popups and daily features, through the player.
 using System;
 using System.IO;
 using System.Linq;

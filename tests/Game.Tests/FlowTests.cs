@@ -1,4 +1,4 @@
-// J23 to J29: the tutorial, ads, analytics, the main menu, the level-up countdown, the popups and the
+// The tutorial, ads, analytics, the main menu, the level-up countdown, the popups and the
 // debug objects, through the player.
 using System.IO;
 using System.Linq;

@@ -1,4 +1,4 @@
-// J34 and the J2 error paths: the rules the jobs rest on.
+// The rules the game rests on, and the error paths of its tables and texts.
 using System;
 using System.IO;
 using System.Linq;

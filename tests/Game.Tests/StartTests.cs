@@ -1,4 +1,4 @@
-// J1 loading and J2 tables and settings, through the player.
+// Loading, and the tables and settings, through the player.
 using System;
 using System.IO;
 using System.Linq;
